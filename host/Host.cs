@@ -48,7 +48,8 @@ public static class Host
                     var button = UnityEngine.Object.FindObjectsOfType<Button>().FirstOrDefault(b => b.gameObject.name == words[1]);
                     if (button == null) return "No active button " + words[1] + ". " + Commands;
                     if (button.interactable) button.onClick.Invoke();
-                    Engine.Frame();
+                    // The click's frame, then one more so that a scene it loads has started.
+                    Run(2 * Engine.FrameLength);
                     break;
                 case "back":
                     Engine.Press(KeyCode.Escape);

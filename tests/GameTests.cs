@@ -124,8 +124,7 @@ public class GameTests
         Play();
         Assert.Contains("CoinValueText \"1\"", Cross());
         Miss();
-        Do("click ButtonPlayAgain", "wait 0.1");
-        Assert.Contains("CoinValueText \"1\"", screen);
+        Assert.Contains("CoinValueText \"1\"", Do("click ButtonPlayAgain"));
         Assert.Equal(1, PlayerPrefs.GetInt(Constants.PLAYER_COINS));
     }
 
