@@ -58,13 +58,13 @@ public class GameOverManager : MonoBehaviour {
         // The interstitial coroutine sets timeScale to 0, and timeScale survives scene loads, so
         // it must be reset to 1 first.
         Time.timeScale = 1;
-        SceneManager.LoadScene("Game");
+        SceneManager.LoadScene(Constants.SCENE_GAME);
     }
 
    void LoadSplashScene()
     {
         Time.timeScale = 1;
-        SceneManager.LoadScene("Splash");
+        SceneManager.LoadScene(Constants.SCENE_SPLASH);
     }
 
     public void ShowScore(int score,int highScore)

@@ -110,21 +110,21 @@ public class PlayerController : MonoBehaviour
     {
         // The stored best never drops. A missing key reads 0, so the first run stores its own
         // score.
-        if(PlayerPrefs.GetInt("highscore") >= playerScore)
+        if(PlayerPrefs.GetInt(Constants.PLAYER_HIGHSCORE) >= playerScore)
         {
-            PlayerPrefs.SetInt("highscore", PlayerPrefs.GetInt("highscore"));
+            PlayerPrefs.SetInt(Constants.PLAYER_HIGHSCORE, PlayerPrefs.GetInt(Constants.PLAYER_HIGHSCORE));
         }
         else
         {
-            PlayerPrefs.SetInt("highscore", playerScore);
+            PlayerPrefs.SetInt(Constants.PLAYER_HIGHSCORE, playerScore);
         }
-        PlayerPrefs.SetInt("playerScore",playerScore);
-        PlayerPrefs.SetInt("playercoins", playerCoins);
+        PlayerPrefs.SetInt(Constants.PLAYER_SCORE,playerScore);
+        PlayerPrefs.SetInt(Constants.PLAYER_COINS, playerCoins);
 
         yield return new WaitForSeconds(1f);
         StartCoroutine(ShowInterstialAds());
         GameOverPanel.SetActive(true);
-        GameOverManager.Instance.ShowScore(playerScore, PlayerPrefs.GetInt("highscore"));
+        GameOverManager.Instance.ShowScore(playerScore, PlayerPrefs.GetInt(Constants.PLAYER_HIGHSCORE));
 
     }
 

@@ -37,7 +37,7 @@ public class SplashController : MonoBehaviour {
         ButtonPlay.transform.DOScale(new Vector3(0.3f, 0.3f, 0.3f),0.3f);
         // Waits the 0.3 s length of the shrink tween before loading.
         yield return new WaitForSeconds(0.3f);
-        SceneManager.LoadScene("Game");
+        SceneManager.LoadScene(Constants.SCENE_GAME);
     }
 
     public void PlayButtonAnim()
